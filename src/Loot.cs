@@ -1,0 +1,18 @@
+using System.Xml.Serialization;
+using UnityEngine;
+
+/// <summary>
+/// Empty component; it has no behaviour yet.
+/// </summary>
+public class Loot : MonoBehaviour
+{
+	// Use this for initialization
+	void Start ()
+	{
+	}
+
+	// Update is called once per frame
+	void Update ()
+	{
+	}
+}
