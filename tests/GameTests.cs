@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -10,8 +12,8 @@ public class GameTests
 	[Fact]
 	public void LevelManagerKeepsParametersAndLoadsLevelsByName()
 	{
-		SceneManager.Register(12, "scenedev2", () => { });
-		Frame.Begin(12);
+		Scenes.Register();
+		Frame.Begin(0);
 		LevelManager.SetParameter("coins", 1);
 		LevelManager.SetParameter("coins", 2);
 		Assert.Equal(2, LevelManager.GetParameter("coins"));
@@ -19,10 +21,21 @@ public class GameTests
 		LevelManager.ClearParameters();
 		Assert.Null(LevelManager.GetParameter("coins"));
 
-		SceneManager.Register(0, "Menu", () => { });
-		LevelManager.LoadLevel("Menu");
-		Assert.Equal(12, SceneManager.GetActiveScene().buildIndex);
-		Frame.Run(1);
+		LevelManager.LoadLevel("scenedev2");
 		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+		Frame.Run(1);
+		Assert.Equal("scenedev2", SceneManager.GetActiveScene().name);
+	}
+
+	[Fact]
+	public void TheExampleRunsTheGameFromTypedKeys()
+	{
+		var output = new StringWriter();
+		Console.SetOut(output);
+		Console.SetIn(new StringReader("1 joystick button 7\n50 D\n"));
+		Program.Main(new string[0]);
+		string[] lines = output.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries);
+		Assert.StartsWith("frame 1 scene 1 Level1 time 1", lines[0]);
+		Assert.StartsWith("frame 51 scene 1 Level1 time 1 player (39.2, 0.0, 0.0) v (40.0, 0.0)", lines[^1]);
 	}
 }
