@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -9,6 +10,29 @@ using Xunit;
 
 public class GameTests
 {
+	/// <summary>
+	/// Starts level 1 as the menu's Commencer does, and runs its first frame.
+	/// </summary>
+	static GameObject Level()
+	{
+		Scenes.Register();
+		Frame.Begin(1);
+		Frame.Run(1);
+		return GameObject.Find("Player");
+	}
+
+	static void RunUntil(Func<bool> done, params string[] keys)
+	{
+		for (int i = 0; i < 1000 && !done(); i++)
+			Frame.Run(1, keys);
+		Assert.True(done());
+	}
+
+	static float Distance(GameObject a, GameObject b)
+	{
+		return (a.transform.position - b.transform.position).magnitude;
+	}
+
 	[Fact]
 	public void LevelManagerKeepsParametersAndLoadsLevelsByName()
 	{
@@ -37,5 +61,79 @@ public class GameTests
 		string[] lines = output.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries);
 		Assert.StartsWith("frame 1 scene 1 Level1 time 1", lines[0]);
 		Assert.StartsWith("frame 51 scene 1 Level1 time 1 player (39.2, 0.0, 0.0) v (40.0, 0.0)", lines[^1]);
+	}
+
+	[Fact]
+	public void WalkingTakesTheVelocityOfTheAnimatorState()
+	{
+		GameObject player = Level();
+		Action<float, float, string[]> walk = (x, y, keys) =>
+		{
+			Frame.Run(2, keys);
+			Assert.Equal(x, player.GetComponent<Rigidbody2D>().velocity.x, 0.01);
+			Assert.Equal(y, player.GetComponent<Rigidbody2D>().velocity.y, 0.01);
+		};
+		walk(40, 0, new[] { "D" });
+		walk(-10.36f, 38.64f, new[] { "Z" });
+		walk(20.96f, 27.32f, new[] { "Z", "D" });
+		walk(-20.96f, -27.32f, new[] { "S", "Q" });
+		Input.axes["Horizontal"] = -1;
+		walk(-40, 0, new string[0]);
+		Input.axes.Clear();
+		walk(0, 0, new string[0]);
+		Assert.Equal((int) Math.Round(-100 * player.transform.position.y), player.GetComponent<SpriteRenderer>().sortingOrder);
+	}
+
+	[Fact]
+	public void ReleasingAnArrowHitsTheEnemiesInReachOncePerAttack()
+	{
+		GameObject player = Level();
+		var animator = player.GetComponent<Animator>();
+		var enemy = GameObject.Find("Ennemi_Cac").GetComponent<Follower>();
+		Frame.Run(40, "S");
+		RunUntil(() => Distance(player, enemy.gameObject) <= 5);
+		// The enemy stands below: the point 6 above is out of its reach.
+		Frame.Run(1, "UpArrow");
+		Frame.Run(1);
+		Assert.Equal("Attack_Up", animator.state);
+		Frame.Run(1, "DownArrow");
+		Frame.Run(1);
+		Assert.Equal(2, enemy.vies);
+		RunUntil(() => !animator.GetBool("IsAttacking"));
+		Frame.Run(1, "DownArrow");
+		Frame.Run(1);
+		Assert.Equal(1, enemy.vies);
+	}
+
+	[Fact]
+	public void StrikesCostLivesAndSlowThePlayerUntilHeDies()
+	{
+		GameObject player = Level();
+		var behaviour = player.GetComponent<Player_Behaviour1>();
+		var body = player.GetComponent<Rigidbody2D>();
+		Frame.Run(40, "S");
+		RunUntil(() => behaviour.print_life < 1);
+		Frame.Run(40);
+		Assert.Equal(0.8f, behaviour.print_life);
+		Frame.Run(2, "D");
+		Assert.Equal(20, body.velocity.x);
+		Frame.Run(50, "D");
+		Assert.Equal(40, body.velocity.x);
+		RunUntil(() => SceneManager.GetActiveScene().buildIndex == 0);
+		AudioSource[] sounds = GameObject.FindGameObjectWithTag("Constant").GetComponents<AudioSource>();
+		Assert.True(sounds[0].isPlaying);
+		Assert.False(sounds[1].isPlaying);
+	}
+
+	[Fact]
+	public void TheLifeBarShowsTheLifeLeft()
+	{
+		GameObject player = Level();
+		var bar = GameObject.Find("Canvas_Barre_de_Vie").GetComponent<CanvasBDVScript>();
+		Func<float> width = () => GUI.drawn.Last(box => box.image == bar.fgImage).visible.width;
+		Assert.Equal(96, width(), 0.01);
+		player.SendMessage("Degat_Coll");
+		Frame.Run(1);
+		Assert.Equal(76.8, width(), 0.01);
 	}
 }

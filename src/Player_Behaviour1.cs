@@ -305,12 +305,12 @@ public class Player_Behaviour1 : MonoBehaviour
             real_life -= 1;
             real_speed /= 2;
 
-            // At zero life, a sound is played on the object tagged "Constant" and the menu scene 0
-            // is loaded.
+            // At zero life, death() on the object tagged "Constant" plays the death sound and stops
+            // the music, and the menu scene 0 is loaded.
             if (real_life <= 0)
             {
                 GameObject g = GameObject.FindGameObjectWithTag("Constant");
-                g.GetComponent<AudioSource>().Play();
+                g.SendMessage("death");
                 UnityEngine.SceneManagement.SceneManager.LoadScene(0);
             }
         }
@@ -332,8 +332,7 @@ public class Player_Behaviour1 : MonoBehaviour
                     // The cast to Vector2 drops z, so depth doesn't affect reach.
                     if (((Vector2)(gos[i].transform.position - area)).magnitude < 10f)
                     {
-                        // SendMessage passes a float while Degat_Hit takes an int.
-                        gos[i].SendMessage("Degat_Hit",carac.attack_deg);
+                        gos[i].SendMessage("Degat_Hit",(int) carac.attack_deg);
                         Debug.Log("j'attaque");
                     }
                 }
