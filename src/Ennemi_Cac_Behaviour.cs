@@ -19,8 +19,6 @@ public class Ennemi_Cac_Behaviour : Follower
 	void Update ()
 	{
 		FollowerUpdate();
-		//rendering
-		temps += Time.deltaTime;
 		if (temps - temps_debut_blessure >= 0.3)
 		{
 			IsInjured = false;

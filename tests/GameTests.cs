@@ -136,4 +136,66 @@ public class GameTests
 		Frame.Run(1);
 		Assert.Equal(76.8, width(), 0.01);
 	}
+
+	[Fact]
+	public void TheMeleeEnemyChasesThePlayerAndStrikesHim()
+	{
+		GameObject player = Level();
+		GameObject enemy = GameObject.Find("Ennemi_Cac");
+		var animator = enemy.GetComponent<Animator>();
+		Frame.Run(40, "S");
+		RunUntil(() => animator.GetBool("IsChasing"));
+		Frame.Run(1);
+		Vector2 velocity = enemy.GetComponent<Rigidbody2D>().velocity;
+		Vector2 toPlayer = player.transform.position - enemy.transform.position;
+		Assert.InRange(velocity.magnitude, 9, 11);
+		Assert.Equal(1, Vector2.Dot(velocity, toPlayer) / velocity.magnitude / toPlayer.magnitude, 0.001);
+		Assert.True(animator.GetBool("GoRight"));
+		Assert.Equal((int) Math.Round(-100 * enemy.transform.position.y), enemy.GetComponent<SpriteRenderer>().sortingOrder);
+		RunUntil(() => animator.state == "Attack");
+		Assert.InRange(Distance(player, enemy), 0, 5);
+		Assert.Equal(0, enemy.GetComponent<Rigidbody2D>().velocity.magnitude);
+		Assert.True(enemy.GetComponent<AudioSource>().isPlaying);
+		Assert.Equal(0.8f, player.GetComponent<Player_Behaviour1>().print_life);
+	}
+
+	[Fact]
+	public void TheHeavyEnemyIsSlowerReachesFurtherAndHurtsByTouch()
+	{
+		GameObject player = Level();
+		GameObject enemy = GameObject.Find("Ennemi_Cos");
+		var animator = enemy.GetComponent<Animator>();
+		Assert.Equal(3, enemy.GetComponent<Follower>().vies);
+		RunUntil(() => animator.GetBool("IsChasing"), "Q");
+		Frame.Run(1, "Q");
+		Assert.InRange(enemy.GetComponent<Rigidbody2D>().velocity.magnitude, 4.5, 5.5);
+		// Its collider touches the player before he is within its reach of 10.
+		RunUntil(() => player.GetComponent<Player_Behaviour1>().print_life < 1, "Q");
+		Assert.InRange(Distance(player, enemy), 10, 11);
+		RunUntil(() => animator.state == "Attack");
+		Assert.InRange(Distance(player, enemy), 5, 10);
+	}
+
+	[Fact]
+	public void AHitInjuresKnocksBackAndKillsTheEnemy()
+	{
+		GameObject player = Level();
+		GameObject enemy = GameObject.Find("Ennemi_Cac");
+		var follower = enemy.GetComponent<Follower>();
+		Frame.Run(40, "S");
+		RunUntil(() => Distance(player, enemy) <= 5);
+		enemy.SendMessage("Degat_Hit", 1);
+		enemy.SendMessage("Degat_Hit", 1);
+		Assert.Equal(1, follower.vies);
+		Frame.Run(14);
+		Vector2 velocity = enemy.GetComponent<Rigidbody2D>().velocity;
+		Assert.Equal(20, velocity.magnitude, 0.01);
+		Assert.True(Vector2.Dot(velocity, enemy.transform.position - player.transform.position) > 0);
+		Assert.True(follower.IsInjured);
+		Frame.Run(2);
+		Assert.False(follower.IsInjured);
+		enemy.SendMessage("Degat_Hit", 1);
+		Frame.Run(1);
+		Assert.Null(GameObject.Find("Ennemi_Cac"));
+	}
 }
