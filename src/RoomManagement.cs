@@ -131,7 +131,7 @@ public class RoomManagement : MonoBehaviour
 		StreamWriter writer;
 		
 		//Pick the file
-		FileInfo t = new FileInfo(_FileLocation + "\\" + _FileName);
+		FileInfo t = new FileInfo(Path.Combine(_FileLocation, _FileName));
 		
 		//if it doens't exist make it.
 		if(!t.Exists)
@@ -155,7 +155,7 @@ public class RoomManagement : MonoBehaviour
 	{
 		//Load the File with a StreamReader
 		//For our purposes we just pick the one we saved with
-		StreamReader r = File.OpenText(_FileLocation + "\\" + _FileName);
+		StreamReader r = File.OpenText(Path.Combine(_FileLocation, _FileName));
 		//Read the file to the end and save it as a string
 		string _info = r.ReadToEnd();
 		r.Close();

@@ -198,4 +198,97 @@ public class GameTests
 		Frame.Run(1);
 		Assert.Null(GameObject.Find("Ennemi_Cac"));
 	}
+
+	[Fact]
+	public void TheMenuClearsTheLastRunStartsAndQuits()
+	{
+		Scenes.Register();
+		Frame.Begin(0);
+		Time.timeScale = 0;
+		Frame.Run(1, "joystick button 7");
+		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+		Assert.Equal(1, Time.timeScale);
+		Frame.Run(1);
+		Frame.Run(1, "Space");
+		Frame.Run(1, "joystick button 6");
+		Frame.Run(1);
+		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+		Assert.Null(GameObject.Find("Player"));
+		Assert.Null(GameObject.Find("Canvas_Barre_de_Vie"));
+		Assert.Null(GameObject.Find("Pause_Panel"));
+		Frame.Run(1, "joystick button 6");
+		Assert.True(Application.quitRequested);
+	}
+
+	[Fact]
+	public void PauseStopsTimeUntilContinuerOrQuitter()
+	{
+		GameObject player = Level();
+		Assert.Null(GameObject.Find("Pause_Panel"));
+		Frame.Run(1, "Space");
+		Assert.NotNull(GameObject.Find("Pause_Panel"));
+		Frame.Run(10, "D");
+		Assert.Equal(0, player.transform.position.x);
+		Frame.Run(1, "joystick button 0");
+		Assert.Null(GameObject.Find("Pause_Panel"));
+		Assert.Equal(1, Time.timeScale);
+		Frame.Run(1, "Space");
+		Assert.Equal(0, Time.timeScale);
+		Frame.Run(1, "joystick button 6");
+		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
+	public void ExitsLoadTheNextLevelWithThePlayerAtItsEntrance()
+	{
+		GameObject player = Level();
+		RunUntil(() => SceneManager.GetActiveScene().buildIndex == 2, "D");
+		Assert.InRange(player.transform.position.x, 9, 10);
+		Assert.Equal(-20.5f, player.transform.position.y);
+		Assert.Same(player, GameObject.Find("Player"));
+		Assert.NotNull(GameObject.Find("Canvas_Barre_de_Vie"));
+		Assert.NotNull(GameObject.Find("Canvas"));
+
+		Frame.Run(2);
+		SceneManager.LoadScene(11);
+		Frame.Run(1);
+		player.transform.position = new Vector3(-40, 148, 0);
+		Frame.Run(1);
+		Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+		Assert.Equal(-23.75f, player.transform.position.x);
+		Assert.Equal(78, player.transform.position.y);
+	}
+
+	[Fact]
+	public void ARoomsExitSavesItAndLoadsTheNextRoom()
+	{
+		var log = new StringWriter();
+		Console.SetOut(log);
+		Application.dataPath = Directory.CreateTempSubdirectory().FullName;
+		GameObject player = Level();
+		Room room = GameObject.Find("Salle").GetComponent<Room>();
+		RunUntil(() => SceneManager.GetActiveScene().name == "scenedev2", "Z", "D");
+		var save = new System.Xml.XmlDocument();
+		save.Load(Path.Combine(Application.dataPath, "SaveRoom.xml"));
+		Assert.Equal("1", save.SelectSingleNode("//RoomNumber").InnerText);
+		Assert.Equal(room.m_entree_sortie.ToString(), save.SelectSingleNode("//m_entree_sortie").InnerText);
+		// Moved 10 to the left of where he touched the exit.
+		Assert.True(((Vector2) (player.transform.position + new Vector3(10, 0, 0) - room.transform.position)).magnitude < 3);
+		Assert.Contains("done", log.ToString());
+	}
+
+	[Fact]
+	public void OnlyThePlayerPicksACoinUp()
+	{
+		var log = new StringWriter();
+		Console.SetOut(log);
+		GameObject player = Level();
+		GameObject coin = GameObject.Find("Coin");
+		GameObject.Find("Ennemi_Cos").transform.position = coin.transform.position;
+		Frame.Run(1);
+		Assert.NotNull(GameObject.Find("Coin"));
+		RunUntil(() => GameObject.Find("Coin") == null, "D");
+		Assert.Contains("Coin !", log.ToString());
+	}
 }
