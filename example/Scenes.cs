@@ -107,7 +107,7 @@ public static class Scenes
 				left = horizontal == "Left";
 			string stand = left ? "Stand_Left" : "Stand_Right";
 			if (a.state.StartsWith("Attack_"))
-				return a.time < 0.3f ? a.state : stand;
+				return a.GetCurrentAnimatorStateInfo(0).normalizedTime < 0.3f ? a.state : stand;
 			foreach (string side in sides)
 				if (a.GetBool("Attack" + side))
 					return "Attack_" + side;
@@ -124,7 +124,7 @@ public static class Scenes
 		animator.state = "Idle";
 		animator.controller = a =>
 		{
-			if (a.state == "Attack" ? a.time < 0.5f : a.GetBool("AttackLeft") || a.GetBool("AttackRight"))
+			if (a.state == "Attack" ? a.GetCurrentAnimatorStateInfo(0).normalizedTime < 0.5f : a.GetBool("AttackLeft") || a.GetBool("AttackRight"))
 				return "Attack";
 			return a.GetBool("IsChasing") ? "Chase" : "Idle";
 		};

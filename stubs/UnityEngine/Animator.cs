@@ -27,11 +27,12 @@ namespace UnityEngine
 	public class Animator : Component
 	{
 		// Stand-in only: what the animator controller asset holds, set by the scene setup: the state
-		// that the parameters lead to from the current one, and the behaviour on each state.
+		// that the parameters lead to from the current one, the behaviour on each state, and the
+		// current state.
 		public Func<Animator, string> controller;
 		public Dictionary<string, StateMachineBehaviour> behaviours = new Dictionary<string, StateMachineBehaviour>();
 		public string state = "";
-		public float time;
+		float time;
 		Dictionary<string, bool> parameters = new Dictionary<string, bool>();
 
 		public static int StringToHash(string name)
