@@ -90,18 +90,11 @@ namespace UnityEngine
 					now.Add((a, b));
 					if (!touching.Contains((a, b)))
 					{
-						Send(a.gameObject, b);
-						Send(b.gameObject, a);
+						a.gameObject.Call("OnTriggerEnter2D", b);
+						b.gameObject.Call("OnTriggerEnter2D", a);
 					}
 				}
 			touching = now;
-		}
-
-		static void Send(GameObject go, Collider2D other)
-		{
-			if (go.active)
-				foreach (MonoBehaviour behaviour in go.GetComponents<MonoBehaviour>())
-					behaviour.Call("OnTriggerEnter2D", other);
 		}
 
 		static void Each(string method)
