@@ -18,6 +18,7 @@ public class Follower : MonoBehaviour
 	//TRI
 	private SpriteRenderer SpriteRdr;
 	private bool contourn;
+	private bool contourn_actif;
 	private Transform m_transform;
 	private int sortingOrder;
 	public bool IsInjured;
@@ -111,6 +112,7 @@ public class Follower : MonoBehaviour
 						// Rotates the last free velocity by 90 degrees to slide sideways around an
 						// obstacle.
 						m_RBody.velocity = new Vector3(-vel_fol.y, vel_fol.x, 0.0f);
+						contourn_actif = vel_fol.magnitude > 0;
 					}
 				}
 			}
@@ -119,14 +121,17 @@ public class Follower : MonoBehaviour
 			if (contourn && temps - temps_contourn > 2) //on desactive le contourn s'il a deja contourner
 			{
 				contourn = false;
-
+				contourn_actif = false;
 			}
-			// Overwrites any detour velocity whenever the player is detected and over 5 units
-			// away.
+			// Chases whenever the player is detected and over 5 units away, but keeps the sideways
+			// velocity of a detour while it lasts.
 			if (m_TargetDetected && away_from_player.magnitude > m_StopUnderDistance)
 			{
 				away_from_player.Normalize();
-				m_RBody.velocity = m_FollowSpeed * away_from_player;
+				if (!contourn_actif)
+				{
+					m_RBody.velocity = m_FollowSpeed * away_from_player;
+				}
 				if (Vector2.Dot(away_from_player, UpVector) < 0f)
 				{
 					m_LookingLeft = true;
@@ -179,8 +184,9 @@ public class Follower : MonoBehaviour
 			Vector2 normal = this.m_WhoToFollow.transform.position - this.transform.position;
 			normal.Normalize();
 			vies -= degats;	
-			// Knockback: 20 units per second directly away from the target.
+			// Knockback: 20 units per second directly away from the target; it ends any detour.
 			m_RBody.velocity = -20 * normal;
+			contourn_actif = false;
 			if (vies <= 0)
 			{
 				Destroy(this.gameObject);

@@ -152,6 +152,14 @@ public class GameTests
 		Assert.Equal(1, Vector2.Dot(velocity, toPlayer) / velocity.magnitude / toPlayer.magnitude, 0.001);
 		Assert.True(animator.GetBool("GoRight"));
 		Assert.Equal((int) Math.Round(-100 * enemy.transform.position.y), enemy.GetComponent<SpriteRenderer>().sortingOrder);
+		// A wall stops it as a collision would: back where the step began, and no velocity left.
+		var body = enemy.GetComponent<Rigidbody2D>();
+		Frame.Run(50);
+		enemy.transform.position -= 0.02f * body.velocity;
+		body.velocity = new Vector2(0, 0);
+		Frame.Run(10);
+		Assert.InRange(body.velocity.magnitude, 9, 11);
+		Assert.Equal(0, Vector2.Dot(body.velocity, velocity), 0.01);
 		RunUntil(() => animator.state == "Attack");
 		Assert.InRange(Distance(player, enemy), 0, 5);
 		Assert.Equal(0, enemy.GetComponent<Rigidbody2D>().velocity.magnitude);
