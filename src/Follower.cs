@@ -147,9 +147,12 @@ public class Follower : MonoBehaviour
 			}
 			if (dtp.magnitude < m_AttackRange)
 			{
-				// Runs every physics step while in range, so the sound and damage message repeat;
-				// the player's invincibility limits the actual hits.
-				attack_music.Play();
+				// Runs every physics step while in range, so the damage message repeats; the player's
+				// invincibility limits the actual hits. The sound restarts only once it has ended.
+				if (!attack_music.isPlaying)
+				{
+					attack_music.Play();
+				}
 
 				if (animator.GetBool("GoLeft"))
 				{
