@@ -23,7 +23,7 @@ public class Cac_Cos_Behaviour : Follower
 	void Update ()
 	{
 		//rendering
-		temps += Time.deltaTime;
+		FollowerUpdate();
 		// Clears the injury flag 0.3 s after a hit, so FollowerFixedUpdate resumes chasing.
 		if (temps - temps_debut_blessure >= 0.3)
 		{
