@@ -143,17 +143,17 @@ public class GameTests
 		GameObject player = Level();
 		GameObject enemy = GameObject.Find("Ennemi_Cac");
 		var animator = enemy.GetComponent<Animator>();
+		var body = enemy.GetComponent<Rigidbody2D>();
 		Frame.Run(40, "S");
 		RunUntil(() => animator.GetBool("IsChasing"));
 		Frame.Run(1);
-		Vector2 velocity = enemy.GetComponent<Rigidbody2D>().velocity;
+		Vector2 velocity = body.velocity;
 		Vector2 toPlayer = player.transform.position - enemy.transform.position;
 		Assert.InRange(velocity.magnitude, 9, 11);
 		Assert.Equal(1, Vector2.Dot(velocity, toPlayer) / velocity.magnitude / toPlayer.magnitude, 0.001);
 		Assert.True(animator.GetBool("GoRight"));
 		Assert.Equal((int) Math.Round(-100 * enemy.transform.position.y), enemy.GetComponent<SpriteRenderer>().sortingOrder);
 		// A wall stops it as a collision would: back where the step began, and no velocity left.
-		var body = enemy.GetComponent<Rigidbody2D>();
 		Frame.Run(50);
 		enemy.transform.position -= 0.02f * body.velocity;
 		body.velocity = new Vector2(0, 0);
@@ -162,7 +162,7 @@ public class GameTests
 		Assert.Equal(0, Vector2.Dot(body.velocity, velocity), 0.01);
 		RunUntil(() => animator.state == "Attack");
 		Assert.InRange(Distance(player, enemy), 0, 5);
-		Assert.Equal(0, enemy.GetComponent<Rigidbody2D>().velocity.magnitude);
+		Assert.Equal(0, body.velocity.magnitude);
 		Assert.True(enemy.GetComponent<AudioSource>().isPlaying);
 		Assert.Equal(0.8f, player.GetComponent<Player_Behaviour1>().print_life);
 	}
