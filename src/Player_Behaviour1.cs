@@ -99,8 +99,7 @@ public class Player_Behaviour1 : MonoBehaviour
             rg2d.velocity = new Vector2(- real_speed, 0f);
         }
         
-        AnimatorStateInfo stateInfo2 = animator.GetCurrentAnimatorStateInfo(0);
-        if (stateInfo2.shortNameHash == hash_Right)
+        if (stateInfo.shortNameHash == hash_Right)
         {
             rg2d.velocity = new Vector2(real_speed, 0f);
         }
@@ -109,15 +108,13 @@ public class Player_Behaviour1 : MonoBehaviour
         //-------------------AXE vertical---------------------
         //------------------------------------------------------
         
-        AnimatorStateInfo stateInfo3 = animator.GetCurrentAnimatorStateInfo(0);
-        if (stateInfo3.shortNameHash == hash_Up)
+        if (stateInfo.shortNameHash == hash_Up)
         {
             // The vertical axis is tilted about 15 degrees, like Follower.UpVector; (-0.259,
             // 0.966) has length 1, so speed stays real_speed.
             rg2d.velocity = new Vector2(- 0.259f * real_speed, 0.966f * real_speed); 
         }
-        AnimatorStateInfo stateInfo4 = animator.GetCurrentAnimatorStateInfo(0);
-        if (stateInfo4.shortNameHash == hash_Down)
+        if (stateInfo.shortNameHash == hash_Down)
         {
             rg2d.velocity = new Vector2(0.259f * real_speed, - 0.966f * real_speed); 
         }
@@ -126,25 +123,21 @@ public class Player_Behaviour1 : MonoBehaviour
         //---------------------AXE diagonale--------------------
         //------------------------------------------------------
         
-        AnimatorStateInfo stateInfo5 = animator.GetCurrentAnimatorStateInfo(0);
-        if (stateInfo5.shortNameHash == hash_UpLeft)
+        if (stateInfo.shortNameHash == hash_UpLeft)
         {
             // The diagonals are not unit length: (-0.89, 0.683) gives about 1.12 × speed and
             // (0.524, 0.683) about 0.86 ×.
             rg2d.velocity = new Vector2(- 0.89f * real_speed, 0.683f * real_speed); 
         }
-        AnimatorStateInfo stateInfo6 = animator.GetCurrentAnimatorStateInfo(0);
-        if (stateInfo6.shortNameHash == hash_DownLeft)
+        if (stateInfo.shortNameHash == hash_DownLeft)
         {
             rg2d.velocity = new Vector2(- 0.524f * real_speed, - 0.683f * real_speed); 
         }
-        AnimatorStateInfo stateInfo7 = animator.GetCurrentAnimatorStateInfo(0);
-        if (stateInfo7.shortNameHash == hash_UpRight)
+        if (stateInfo.shortNameHash == hash_UpRight)
         {
             rg2d.velocity = new Vector2(0.524f * real_speed, 0.683f * real_speed);
         }
-        AnimatorStateInfo stateInfo8 = animator.GetCurrentAnimatorStateInfo(0);
-        if (stateInfo8.shortNameHash == hash_DownRight)
+        if (stateInfo.shortNameHash == hash_DownRight)
         {
             rg2d.velocity = new Vector2(0.89f * real_speed, - 0.683f * real_speed);
         }
@@ -153,15 +146,13 @@ public class Player_Behaviour1 : MonoBehaviour
         //--------------AXE hypothétique stand ?----------------
         //------------------------------------------------------
         
-        AnimatorStateInfo stateInfo9 = animator.GetCurrentAnimatorStateInfo(0);
-        if (stateInfo9.shortNameHash == hash_Stay_Left)
+        if (stateInfo.shortNameHash == hash_Stay_Left)
         {
             
             rg2d.velocity = new Vector2(0.0f, 0f);
         }
         
-        AnimatorStateInfo stateInfo10 = animator.GetCurrentAnimatorStateInfo(0);
-        if (stateInfo10.shortNameHash == hash_Stay_Right)
+        if (stateInfo.shortNameHash == hash_Stay_Right)
         {
             rg2d.velocity = new Vector2(0.0f, 0f);
         }
@@ -170,13 +161,9 @@ public class Player_Behaviour1 : MonoBehaviour
         //-----------------Attaquer dans ces cas 4--------------
         //------------------------------------------------------
         
-        AnimatorStateInfo stateInfo11 = animator.GetCurrentAnimatorStateInfo(0);
-        AnimatorStateInfo stateInfo12 = animator.GetCurrentAnimatorStateInfo(0);
-        AnimatorStateInfo stateInfo13 = animator.GetCurrentAnimatorStateInfo(0);
-        AnimatorStateInfo stateInfo14 = animator.GetCurrentAnimatorStateInfo(0);
         // Checked last, so attacking states always stop the player whatever was set above.
-        if (stateInfo11.shortNameHash == hash_AttackRight || stateInfo12.shortNameHash == hash_AttackDown|| 
-            stateInfo13.shortNameHash == hash_AttackLeft || animator.GetCurrentAnimatorStateInfo(0).shortNameHash == hash_AttackUp)
+        if (stateInfo.shortNameHash == hash_AttackRight || stateInfo.shortNameHash == hash_AttackDown|| 
+            stateInfo.shortNameHash == hash_AttackLeft || stateInfo.shortNameHash == hash_AttackUp)
         {
             rg2d.velocity = new Vector2(0.0f, 0f);
         }
