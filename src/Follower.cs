@@ -39,10 +39,10 @@ public class Follower : MonoBehaviour
 	public float m_DetectionRange = 50f;
 	public float m_AttackRange = 5f;
 	/// <summary>
-	/// A unit vector (0.966² + 0.259² ≈ 1) tilted about 15 degrees; its dot product with the
-	/// direction to the player decides facing.
+	/// The right axis, a unit vector (0.966² + 0.259² ≈ 1) tilted about 15 degrees; its dot product
+	/// with the direction to the player decides facing.
 	/// </summary>
-	Vector2 UpVector = new Vector2(0.966f, 0.259f);
+	Vector2 RightVector = new Vector2(0.966f, 0.259f);
 	public int vies = 2;
 	public void FollowerStart()
 	{
@@ -73,11 +73,10 @@ public class Follower : MonoBehaviour
 	{
 		if (m_WhoToFollow != null && !IsInjured)
 		{
-			// Despite the name this points toward the player; dtp holds the same vector and keeps
-			// its length after the later normalize.
-			Vector2 away_from_player = m_WhoToFollow.transform.position - transform.position;
+			// dtp holds the same vector and keeps its length after the later normalize.
+			Vector2 toward_player = m_WhoToFollow.transform.position - transform.position;
 			Vector2 dtp = m_WhoToFollow.transform.position - transform.position;
-			if (away_from_player.magnitude < m_DetectionRange)
+			if (toward_player.magnitude < m_DetectionRange)
 			{
 				m_TargetDetected = true;
 				animator.SetBool("IsChasing", true);
@@ -125,14 +124,14 @@ public class Follower : MonoBehaviour
 			}
 			// Chases whenever the player is detected and over 5 units away, but keeps the sideways
 			// velocity of a detour while it lasts.
-			if (m_TargetDetected && away_from_player.magnitude > m_StopUnderDistance)
+			if (m_TargetDetected && toward_player.magnitude > m_StopUnderDistance)
 			{
-				away_from_player.Normalize();
+				toward_player.Normalize();
 				if (!contourn_actif)
 				{
-					m_RBody.velocity = m_FollowSpeed * away_from_player;
+					m_RBody.velocity = m_FollowSpeed * toward_player;
 				}
-				if (Vector2.Dot(away_from_player, UpVector) < 0f)
+				if (Vector2.Dot(toward_player, RightVector) < 0f)
 				{
 					m_LookingLeft = true;
 				}

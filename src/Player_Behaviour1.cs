@@ -110,7 +110,7 @@ public class Player_Behaviour1 : MonoBehaviour
         
         if (stateInfo.shortNameHash == hash_Up)
         {
-            // The vertical axis is tilted about 15 degrees, like Follower.UpVector; (-0.259,
+            // The vertical axis is tilted about 15 degrees, like Follower.RightVector; (-0.259,
             // 0.966) has length 1, so speed stays real_speed.
             rg2d.velocity = new Vector2(- 0.259f * real_speed, 0.966f * real_speed); 
         }
